@@ -7,6 +7,12 @@ namespace DordaVex.KnxIp.KnxIpMessages
   /// </summary>
   public class CRDMgmt : CRD
   {
+    public CRDMgmt()
+    {
+      StructureLength = 2;
+      ConnectionType = ConnectionType.DeviceMgmtConnection;
+    }
+
     public override void FromByteArray(byte[] data, int index)
     {
       base.FromByteArray(data, index);

@@ -13,7 +13,8 @@ namespace DordaVex.KnxIp.KnxIpMessages
 
     public CRDTunnel()
     {
-      
+      StructureLength = 4;
+      ConnectionType = ConnectionType.TunnelConnection;
     }
 
     public override String ToString()

@@ -8,6 +8,12 @@ namespace DordaVex.KnxIp.KnxIpMessages
   /// </summary>
   public class CRIMgmt : CRI
   {
+    public CRIMgmt()
+    {
+      StructureLength = 2;
+      ConnectionType = ConnectionType.DeviceMgmtConnection;
+    }
+
     public override void FromByteArray(byte[] data, int index)
     {
       base.FromByteArray(data, index);

@@ -10,6 +10,12 @@ namespace DordaVex.KnxIp.KnxIpMessages
   {
     public KnxLayer Layer;
 
+    public CRITunnel()
+    {
+      StructureLength = 4;
+      ConnectionType = ConnectionType.TunnelConnection;
+    }
+
     public override String ToString()
     {
       return String.Format("{0}, Layer: {1}", base.ToString(), Layer);

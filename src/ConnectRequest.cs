@@ -49,14 +49,14 @@ namespace DordaVex.KnxIp.KnxIpMessages
     }
 
     /// <summary>
-    /// Gives 26, the tunnel CRI size; a 2-byte management CRI makes the frame 24 bytes.
+    /// Counts the CRI's own length: 26 bytes with a tunnel CRI, 24 with a management CRI.
     /// </summary>
     protected override int GetDefaultTotalLength()
     {
       return 6 + // KNXip header
              8 + // Control Endpoint
              8 + // Data Endpoint
-             4;  // CRI
+             _info.StructureLength;  // CRI
     }
 
     public CRI Cri { get { return _info; } }
