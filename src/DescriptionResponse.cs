@@ -45,9 +45,9 @@ namespace DordaVex.KnxIp.KnxIpMessages
       base.FromByteArray(data);
       // Never reads past the array even if the header states a longer total length.
       int end = Math.Min(TotalLength, data.Length);
-      // Each step moves on by that block's length byte; the loop needs at least 3 bytes left to
-      // continue.
-      for (int substructIndex = 6; substructIndex + 2 < end; substructIndex += data[substructIndex])
+      // Each step moves on by that block's length byte; the loop goes on while a block's length and
+      // type bytes lie inside the frame.
+      for (int substructIndex = 6; substructIndex + 1 < end; substructIndex += data[substructIndex])
       {
         int structLength = data[substructIndex];
         // A length below 2 would loop forever or go backwards, and one running past the end would
@@ -98,9 +98,8 @@ namespace DordaVex.KnxIp.KnxIpMessages
       base.ToByteArray(data);
       DeviceInfo.ToByteArray(data, 6);         // byte 6+
       int index = 6 + DeviceInfo.TotalLength;
-      // An empty family list writes no block, while GetDefaultTotalLength still counts 2 bytes for
-      // it.
-      if (SupportedServiceFamilies != null && SupportedServiceFamilies.Count > 0)
+      // An empty family list writes a 2-byte block, as GetDefaultTotalLength counts it.
+      if (SupportedServiceFamilies != null)
       {
         data[index++] = (byte)(2 + SupportedServiceFamilies.Count*2);
         data[index++] = 0x02;
