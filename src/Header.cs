@@ -28,8 +28,6 @@ namespace CysaTra.KnxIp.KnxIpMessages
 
     protected abstract int GetDefaultTotalLength();
 
-    public ServiceTypeId ServiceTypeId { get { return _serviceTypeId; } }
-
     /// <summary>
     /// The length read or set; until either, the message's default length at the time it is read.
     /// </summary>
