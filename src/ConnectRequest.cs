@@ -100,7 +100,7 @@ namespace DordaVex.KnxIp.KnxIpMessages
       // Accepts 26 bytes for a tunnel CRI and 24 bytes for a management CRI.
       return (data.Length == 26 || data.Length == 24) &&
              IsValidHeader(data) &&
-             MakeUShort(data, 2) == 0x0205;
+             MakeUShort(data, 2) == (ushort)ServiceTypeId.ConnectRequest;
     }
 
     public ConnectRequest Clone()

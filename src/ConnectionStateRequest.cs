@@ -58,7 +58,7 @@ namespace DordaVex.KnxIp.KnxIpMessages
     {
       return data.Length == 16 &&
              IsValidHeader(data) &&
-             MakeUShort(data, 2) == 0x0207;
+             MakeUShort(data, 2) == (ushort)ServiceTypeId.ConnectionStateRequest;
     }
 
     /// <summary>

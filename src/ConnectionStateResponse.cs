@@ -49,7 +49,7 @@ namespace DordaVex.KnxIp.KnxIpMessages
     {
       return data.Length == 8 &&
              IsValidHeader(data) &&
-             MakeUShort(data, 2) == 0x0208;
+             MakeUShort(data, 2) == (ushort)ServiceTypeId.ConnectionStateResponse;
     }
 
     public ConnectionStateResponse Clone()

@@ -42,7 +42,7 @@ namespace DordaVex.KnxIp.KnxIpMessages
     {
       return data.Length == 14 &&
              IsValidHeader(data) &&
-             MakeUShort(data, 2) == 0x0203;
+             MakeUShort(data, 2) == (ushort)ServiceTypeId.DescriptionRequest;
     }
 
     /// <summary>

@@ -123,7 +123,7 @@ namespace DordaVex.KnxIp.KnxIpMessages
     {
       return data.Length >= 66 &&
              IsValidHeader(data) &&
-             MakeUShort(data, 2) == 0x0204;
+             MakeUShort(data, 2) == (ushort)ServiceTypeId.DescriptionResponse;
     }
 
     public DescriptionResponse Clone()

@@ -51,7 +51,7 @@ namespace DordaVex.KnxIp.KnxIpMessages
     {
       return data.Length == 10 &&
              IsValidHeader(data) &&
-             MakeUShort(data, 2) == 0x0311;
+             MakeUShort(data, 2) == (ushort)ServiceTypeId.DeviceConfigAck;
     }
   }
 }
