@@ -24,7 +24,7 @@ namespace DordaVex.KnxIp.KnxIpMessages
     /// </summary>
     public static bool IsOfType(byte[] data, int index)
     {
-      return data[index] == 0x02 && data[index + 1] == 0x03;
+      return data[index] == 0x02 && data[index + 1] == (byte)ConnectionType.DeviceMgmtConnection;
     }
   }
 }

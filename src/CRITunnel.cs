@@ -35,7 +35,7 @@ namespace DordaVex.KnxIp.KnxIpMessages
       base.ToByteArray(data, index);
       index += 2;
       data[index++] = (byte) Layer; // layer
-      data[index] = (byte)0; // reserved
+      data[index] = 0; // reserved
     }
 
     /// <summary>

@@ -102,7 +102,7 @@ namespace DordaVex.KnxIp.KnxIpMessages
       if (SupportedServiceFamilies != null)
       {
         data[index++] = (byte)(2 + SupportedServiceFamilies.Count*2);
-        data[index++] = 0x02;
+        data[index++] = (byte)DescriptionTypeCode.SuppSvcFamilies;
         foreach (SupportedServiceFamily serviceFamily in SupportedServiceFamilies)
         {
           data[index++] = (byte) serviceFamily.Family;
